@@ -1,0 +1,9 @@
+using CoreLib;
+
+
+/// <summary>
+/// Empty type in this code.
+/// </summary>
+public class GameCallback
+{
+}
