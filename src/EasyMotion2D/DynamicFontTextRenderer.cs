@@ -219,12 +219,6 @@ namespace EasyMotion2D
 					curOffsetY -= fontSize + spacing.y;
 				}
 
-				// Stops once the pen is below the box height; the remaining chars are not drawn.
-				if (textArea && curOffsetY < -textAreaSize.y)//drop below this line
-				{
-					break;
-				}
-
 				FontChar chr = _fontWrapper.GetChar(ch, fontSize, fontStyle, time);
 				if (chr == null)
 				{
@@ -239,6 +233,12 @@ namespace EasyMotion2D
 
 					curOffsetX = 0;
 					curOffsetY -= fontSize + spacing.y;
+				}
+
+				// Stops once the pen is below the box height, after a break or a wrap; the remaining chars are not drawn.
+				if (textArea && curOffsetY < -textAreaSize.y)//drop below this line
+				{
+					break;
 				}
 
 				int spriteIndex = AttachSprite(chr.sprite);

@@ -1,0 +1,9 @@
+namespace Externs
+{
+	public interface IActivityIndicator
+	{
+		void Init();
+		void StartAnimation();
+		void StopAnimation();
+	}
+}

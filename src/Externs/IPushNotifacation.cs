@@ -1,0 +1,8 @@
+namespace Externs
+{
+	public interface IPushNotifacation
+	{
+		void RegisterNotifacations(string json);
+		void ClearNotifacations();
+	}
+}
