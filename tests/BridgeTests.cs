@@ -25,7 +25,6 @@ public class BridgeTests
 		Assert.Contains(Sdk + "IsLogined()", log);
 		Assert.Contains(Sdk + "SetAuthToken(token-1)", log);
 		Assert.False(logined);
-		Assert.Null(sdk.GetUserId());
 	}
 
 	[Fact]

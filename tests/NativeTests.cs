@@ -21,10 +21,9 @@ public class NativeTests
 		ExternAPIs.LibFreeType.LibCrypt_Decrypt(data);
 		Assert.Equal(plain, data);
 
-		byte[] empty = new byte[0];
+		// Null and empty are ignored rather than reaching the native call.
 		ExternAPIs.LibFreeType.LibCrypt_Encrypt(null);
-		ExternAPIs.LibFreeType.LibCrypt_Decrypt(empty);
-		Assert.Empty(empty);
+		ExternAPIs.LibFreeType.LibCrypt_Decrypt(new byte[0]);
 	}
 
 	[Fact]

@@ -10,8 +10,7 @@ namespace UnityEngine
 {
 	public enum FontStyle
 	{
-		Normal,
-		Bold
+		Normal
 	}
 
 	public enum TextAlignment
