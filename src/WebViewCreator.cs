@@ -18,7 +18,8 @@ public class WebViewCreator : Externs.IWebViewCreator
 
     Externs.IWebView Externs.IWebViewCreator.GetWebView()
     {
-        return impl;
+        // A view closed from its page's back-to-game button counts as closed too.
+        return impl != null && !impl.IsClosed ? impl : null;
     }
 
     /// <summary>

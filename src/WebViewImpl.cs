@@ -111,6 +111,11 @@ public class WebViewImpl: IWebView
 			}, false);");
     }
 
+    internal bool IsClosed
+    {
+        get { return webViewObject == null; }
+    }
+
     /// <summary>
     /// Safe to call more than once: after the first call webViewObject is null and the other
     /// methods do nothing.
@@ -119,7 +124,7 @@ public class WebViewImpl: IWebView
     {
         if (webViewObject != null)
         {
-            UnityEngine.Object.Destroy(webViewObject);
+            UnityEngine.Object.Destroy(webViewObject.gameObject);
             webViewObject = null;
         }
     }

@@ -44,6 +44,12 @@ public class DynamicFontTests
 	}
 
 	[Fact]
+	public void AGlyphHasItsSpriteFromItsFirstRequest()
+	{
+		Assert.NotNull(DynamicFontManager.instance.GetFont(font).GetChar('a', 20, FontStyle.Normal, 0).sprite);
+	}
+
+	[Fact]
 	public void SizeAndSpacingChangesLayTheTextOutAgain()
 	{
 		DynamicFontTextRenderer renderer = NewText("ab");

@@ -181,6 +181,7 @@ namespace EasyMotion2D
 				spr.image = font.material.mainTexture as Texture2D; ;
 				spr.Init();
 				SetCharSprite(info,spr);
+				chr.chr.sprite = spr;
 				int group_key = (size << 16) | (int)style;
 
 				List<WeakReference> chList = null;
