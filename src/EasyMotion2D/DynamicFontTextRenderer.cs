@@ -224,10 +224,9 @@ namespace EasyMotion2D
 				{
 					continue;
 				}
-				int otherOffset = 0;
 				// Wraps when the glyph would start at or beyond the box width, aligning the
 				// finished line first.
-				if (textArea && curOffsetX + chr.xOffset + otherOffset >= textAreaSize.x)
+				if (textArea && curOffsetX + chr.xOffset >= textAreaSize.x)
 				{
 					alignText(curOffsetX);
 
@@ -244,7 +243,7 @@ namespace EasyMotion2D
 				int spriteIndex = AttachSprite(chr.sprite);
 				SpriteTransform trans = GetSpriteTransform(spriteIndex);
 				textSpriteTransforms.Add(trans);
-				trans.position = new Vector2(curOffsetX + chr.xOffset + otherOffset, curOffsetY - chr.yOffset);
+				trans.position = new Vector2(curOffsetX + chr.xOffset, curOffsetY - chr.yOffset);
 				// Layer cycles through 0-15, counting down from the end of the string.
 				trans.layer = (length - i) & 0x0f;
 

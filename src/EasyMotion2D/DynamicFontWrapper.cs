@@ -152,7 +152,7 @@ namespace EasyMotion2D
 			if (ch.sprite == null)
 			{
 				Sprite spr = ScriptableObject.CreateInstance<Sprite>();
-				spr.image = font.material.mainTexture as Texture2D; ;
+				spr.image = font.material.mainTexture as Texture2D;
 				spr.Init();
 				ch.sprite = spr;
 			}
@@ -178,7 +178,7 @@ namespace EasyMotion2D
 				chr.chr.height = (int)info.vert.height;
 				chr.chr.xAdvance = (int)info.width;
 				Sprite spr =  ScriptableObject.CreateInstance<Sprite>();
-				spr.image = font.material.mainTexture as Texture2D; ;
+				spr.image = font.material.mainTexture as Texture2D;
 				spr.Init();
 				SetCharSprite(info,spr);
 				chr.chr.sprite = spr;
@@ -201,7 +201,7 @@ namespace EasyMotion2D
 				if (chr.chr.sprite == null)
 				{
 					Sprite spr = ScriptableObject.CreateInstance<Sprite>();
-					spr.image = font.material.mainTexture as Texture2D; ;
+					spr.image = font.material.mainTexture as Texture2D;
 					spr.Init();
 					CharacterInfo info = new CharacterInfo();
 					font.GetCharacterInfo(ch, out info, size, style);
