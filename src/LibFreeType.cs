@@ -21,8 +21,7 @@ public sealed class LibFreeType:IFreeType
 		if(buffer == null || buffer.Length == 0)
 			return;
 
-		// SizeOf of a byte is 1, so length equals buffer.Length.
-		int length = Marshal.SizeOf (buffer[0]) * buffer.Length;
+		int length = buffer.Length;
 		IntPtr pntr = Marshal.AllocHGlobal (length);
 		try{
 			Marshal.Copy (buffer, 0, pntr, buffer.Length);
@@ -41,7 +40,7 @@ public sealed class LibFreeType:IFreeType
 		if(buffer == null || buffer.Length == 0)
 			return;
 		
-		int length = Marshal.SizeOf (buffer[0]) * buffer.Length;
+		int length = buffer.Length;
 		IntPtr pntr = Marshal.AllocHGlobal (length);
 		try{
 			Marshal.Copy (buffer, 0, pntr, buffer.Length);

@@ -6,7 +6,7 @@ public class PlatformFactory : Externs.IPlatformFactory
     {
         // Either guard stops a second init, so platform objects already assigned elsewhere are
         // kept and the platform argument is only logged.
-        if(inited == true || Externs.PlatformAPIs.LibPlatform != null)
+        if(inited || Externs.PlatformAPIs.LibPlatform != null)
         {
             UnityEngine.Debug.Log("platform already inited");
             return;
