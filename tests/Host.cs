@@ -8,7 +8,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Does what Unity and the game do before a job runs, and reads what reached the hosts.
+/// Does what Unity and the game do before a service is called, and reads what reached the hosts.
 /// </summary>
 static class Host
 {
